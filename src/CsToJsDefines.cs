@@ -1,0 +1,3 @@
+using UnityEngine;
+
+public delegate void ProgressUpdateDelegate(string msg, float progress);

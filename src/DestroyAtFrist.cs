@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class DestroyAtFrist : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+		Destroy(gameObject);
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+}

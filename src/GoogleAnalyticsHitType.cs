@@ -1,0 +1,11 @@
+public enum GoogleAnalyticsHitType
+{
+	PAGEVIEW,
+	APPVIEW,
+	EVENT,
+	TRANSACTION,
+	ITEM,
+	SOCIAL,
+	EXCEPTION,
+	TIMING
+}

@@ -1,0 +1,28 @@
+using System;
+using UnityEngine;
+
+public class moregames : MonoBehaviour
+{
+	private void Start()
+	{
+		this.button.ButtonPressedEvent += this.moregamesg;
+	}
+
+	private void moregamesg(tk2dButton evt)
+	{
+		GoogleAnalytics.Client.CreateHit(GoogleAnalyticsHitType.EVENT);
+		GoogleAnalytics.Client.AppendData("More Games", UnityEngine.Random.Range(0, 10).ToString());
+		GoogleAnalytics.Client.Send();
+		Debug.Log("moregames!!!");
+		try
+		{
+			Application.OpenURL("market://search?q=pub:WelbeVel");
+		}
+		catch
+		{
+			Application.OpenURL("https://play.google.com/store/apps/developer?id=WelbeVel");
+		}
+	}
+
+	public tk2dButton button;
+}

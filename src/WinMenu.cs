@@ -26,10 +26,10 @@ public class WinMenu : MonoBehaviour
     }
     void OnNextLevel(tk2dButton evt)
     {
-        // For level 20 none of the branches below match, so only level select loads.
+        // After level 20 there is no next level: the level select page opens.
         if (GameData.nowLevel + 1 ==21)
         {
-            LoadingCtrl.ChangeScene("LevelSelect");
+            SceneCtrl.LoadPage("LevelSelect");
         }
         // Levels 6, 11 and 16 start a new page. If the saved star total is not above that page's
         // threshold, the player goes to that page of level select instead.

@@ -751,6 +751,13 @@ public partial class plane : MonoBehaviour {
 	{
 		isUseGun = true;
 		gun.StartShot();
+		// A locked FirePoint gets a dan, sent to it; FlyOver marks it over on arrival.
+		if (firecube.haveTarget)
+		{
+			GameObject d = (GameObject)Instantiate(dan, transform.position, transform.rotation);
+			d.GetComponent<Dan>().target = firecube.target;
+			iTween.MoveTo(d, iTween.Hash("position", firecube.target.transform.position, "time", 1, "oncomplete", "FlyOver"));
+		}
 	}
 	public void EndShot()
 	{

@@ -71,7 +71,7 @@ static class Levels {
 		Go("editorCamera", root).Add<DestroyAtFrist>();
 		Go("Water", root);
 		Helicopter(root);
-		var houses = new List<GameMissonTarget> { House(root, 150, 350), House(root, -150, 550) };
+		var houses = new List<GameMissonTarget> { House(root, 0, 250), House(root, 0, 700) };
 		int count = 1 + (n - 1) / 4;
 		var targets = Enumerable.Range(0, count).Select(i => ((n - 1) % 4) switch {
 			0 => Ring(root, i),
@@ -176,7 +176,7 @@ static class Levels {
 			p.planebody = planebody; p.body = body;
 			p.hitBoxList = new[] { (0f, 2f, 3f, 6f), (0f, 2f, -6f, 6f) }.Select((b, i) => {
 				var box = Go("hitbox" + (i + 1), go, b.Item1, b.Item2, b.Item3);
-				box.Box(3, 2, b.Item4, trigger: true);
+				box.Box(6, 3, b.Item4, trigger: true);
 				return box.Add<HitDetect>();
 			}).ToArray();
 			p.wheelList = Enumerable.Range(0, 4).Select(i => Go("wheel" + (i + 1), body, i % 2 * 3 - 1.5f, 0, i < 2 ? 3 : -3)).ToArray();

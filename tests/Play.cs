@@ -53,6 +53,34 @@ public abstract class Play : IDisposable {
 	protected void TakeOff(float height = 55) {
 		Do("press ctrlBar", "move ctrlBar 0 30");
 		Until(() => Plane.state == "flight" && Plane.transform.position.y > height, 20);
-		Do("release ctrlBar");
+		Do("release ctrlBar", "wait 0.3");
+	}
+
+	/// <summary>Throttle down until the helicopter is below the height.</summary>
+	protected void Descend(float height) {
+		Do("press ctrlBar", "move ctrlBar 0 -30");
+		Until(() => Plane.transform.position.y < height || Plane.state != "flight", 20);
+		Do("release ctrlBar", "wait 0.3");
+	}
+
+	/// <summary>Joystick forward until the condition holds.</summary>
+	protected void Forward(Func<bool> until) {
+		Do("press joystick", "move joystick 0 100");
+		Until(until, 30);
+		Do("release joystick");
+	}
+
+	/// <summary>Steers with the joystick toward the target until the condition holds.</summary>
+	protected void Chase(Transform target, Func<bool> until) {
+		Do("press joystick");
+		Vector2 stick = new Vector2(0, 0);
+		for (float t = 0; t < 40 && !until(); t += 0.1f) {
+			var local = Plane.transform.InverseTransformPoint(target.position);
+			var want = new Vector2(Math.Clamp(local.x / 30, -1, 1) * 100, local.z > 150 ? 100 : 0);
+			Do($"move joystick {want.x - stick.x} {want.y - stick.y}", "wait 0.1");
+			stick = want;
+		}
+		Do("release joystick");
+		Assert.True(until(), "not reached");
 	}
 }

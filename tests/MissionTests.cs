@@ -1,0 +1,75 @@
+using UnityEngine;
+using Xunit;
+
+public class MissionTests : Play {
+	static MissionCtrl Mission => Get<MissionCtrl>("a_Mission");
+	static GameMissonTarget Target(string name) => Get<GameMissonTarget>(name);
+
+	[Fact]
+	public void FlyingThroughTheRingCompletesItAndWinsTheLevel() {
+		OpenLevel(1);
+		TakeOff();
+		Assert.Equal(new Color(1, 1, 0, 1), Target("ring1").renderer.material.color);
+		Chase(Target("ring1").transform, () => Target("ring1").isOver);
+		Until(() => Get<Transform>("winmenu").localScale.x == 1, 2);
+		Assert.Equal(3, PlayerPrefs.GetInt("levelstars1"));
+		Assert.Contains("GoogleAnalytics hit: t=event&ec=Levels&ea=1&el=Completed&ev=20", log.ToString());
+	}
+
+	[Fact]
+	public void LandingAndStoppingOnTheStopPointCompletesIt() {
+		OpenLevel(2);
+		TakeOff();
+		Forward(() => Plane.transform.position.z + Plane.flyYangleSpeed * Plane.flyYangleSpeed / 20 > 500);
+		Until(() => Plane.rigidbody.velocity.z < 1, 10);
+		Descend(0);
+		Assert.Equal("landing", Plane.state);
+		Assert.False(Target("stoppoint1").isOver);
+		Until(() => Target("stoppoint1").isOver, 10);
+		Assert.Equal(0, Plane.flySpeed);
+		Until(() => Get<Transform>("winmenu").localScale.x == 1, 2);
+	}
+
+	[Fact]
+	public void ALockedFirePointExplodesAfterFiring() {
+		OpenLevel(3);
+		TakeOff();
+		var point = Target("firepoint1");
+		Assert.True(point.islock);
+		Assert.Same(point, Plane.firecube.target);
+		Assert.NotEqual(0, Get<Transform>("firepoint1/circle").localScale.x);
+		Do("press shot", "wait 0.1", "release shot");
+		Assert.NotNull(GameObject.Find("dan(Clone)"));
+		Until(() => point.isOver, 2);
+		Do("wait 0.1");
+		Assert.Equal(Vector3.zero, point.transform.localScale);
+		Assert.True(point.GetComponent<FireTarget>().part.isPlaying);
+		Assert.False(Plane.firecube.haveTarget);
+	}
+
+	[Fact]
+	public void AfterWinningLevel20NextOpensLevelSelect() {
+		OpenLevel(20);
+		foreach (var target in Mission.missionList) target.isOver = true;
+		Do("wait 3.2", "tap next", "wait 0.2");
+		Assert.Equal("GameStart", Application.loadedLevelName);
+		Assert.Equal("LevelSelect", GameObject.Find("MainPageCtrl").GetComponent<SceneCtrl>().nowPage.name);
+	}
+
+	[Fact]
+	public void AnEnemysBulletsCostTheHelicopterHpAndAtZeroItCrashes() {
+		OpenLevel(4);
+		TakeOff(90);
+		var enemy = Get<HelicopterAI>("AI");
+		Chase(enemy.transform, () => Vector3.Distance(enemy.transform.position, Plane.transform.position) < 250);
+		enemy.weapon.EndShot();
+		enemy.state = HelicopterAI.HelicopterAIState.attactPlane;
+		Until(() => Plane.hp < 100, 10);
+		Assert.True(Plane.hpbar.isShow);
+		Assert.Equal(Plane.hp / 100f, Plane.hpbar.hpsprite.transform.localScale.x, 2);
+		Assert.Equal("flight", Plane.state);
+		Plane.hp = 1;
+		Until(() => Plane.state == "destroy", 10);
+		Until(() => Get<GameOverMenu>("gameovermenu").isShow, 2);
+	}
+}

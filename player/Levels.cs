@@ -23,7 +23,9 @@ static class Levels {
 		Engine.Prefab("GamePrafeb/a_FlyUICamera", Hud);
 		Engine.Prefab("housead", () => {
 			var ad = Go("housead");
-			var banner = Go("banner", Go("Panel", Go("Anchor", Go("Camera", ad))));
+			var camera = Go("Camera", ad);
+			camera.Ortho();
+			var banner = Go("banner", Go("Panel", Go("Anchor", camera)));
 			banner.Box(200, 166, 1);
 			banner.Add<houseadnew>(h => h.tempmat = new Material());
 			return ad;

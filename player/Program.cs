@@ -15,14 +15,16 @@ public static class Player {
 	public static void Main(string[] args) {
 		Open(args.Length > 0 ? args[0] : "GameStart");
 		string line;
-		while (!Engine.quit && (line = Console.ReadLine()) != null) Run(line);
+		while (!Engine.quit && (line = Console.ReadLine()) != null) {
+			try { Run(line); } catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is ArgumentException) { Run("help"); }
+		}
 	}
 
 	/// <summary>Registers everything and opens a scene.</summary>
 	public static void Open(string scene) {
 		if (Engine.layers[0] == null) Register();
 		Engine.LoadScene(scene);
-		Engine.Frame();
+		Step();
 	}
 
 	static void Register() {
@@ -39,62 +41,64 @@ public static class Player {
 		var words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 		if (words.Length == 0) return;
 		GameObject target = null;
-		if (words.Length > 1 && words[0] != "wait" && words[0] != "key" && (target = Find(words[1])) == null && words[0] != "release") {
-			Console.WriteLine("no active object " + words[1]);
-			return;
-		}
-		if ((words[0] == "tap" || words[0] == "press") && !OnScreen(target)) {
-			Console.WriteLine(words[1] + " is not on screen");
-			return;
+		if (words[0] is "tap" or "press" or "show") {
+			if ((target = Find(words[1])) == null) { Console.WriteLine("no active object " + words[1]); return; }
+			if (words[0] != "show" && !OnScreen(target)) { Console.WriteLine(words[1] + " is not on screen"); return; }
 		}
 		switch (words[0]) {
 			case "tap":
 				if (target.GetComponent<tk2dButton>() || target.GetComponent<MPJoystick>()) {
 					int id = nextFinger++;
 					Input.TouchDown(id, Point(target));
-					Engine.Frame();
+					Step();
 					Input.TouchUp(id);
-					Engine.Frame();
+					Step();
 				} else {
 					target.SendMessage("OnPress", true);
-					Engine.Frame();
+					Step();
 					target.SendMessage("OnPress", false);
 					target.SendMessage("OnClick");
-					Engine.Frame();
+					Step();
 				}
 				break;
 			case "press":
 				var at = Point(target);
 				fingers[words[1]] = (nextFinger, at);
 				Input.TouchDown(nextFinger++, at);
-				Engine.Frame();
+				Step();
 				break;
 			case "move":
 				if (!fingers.TryGetValue(words[1], out var finger)) { Console.WriteLine("no finger on " + words[1]); return; }
 				finger.at += new Vector2(float.Parse(words[2]), float.Parse(words[3]));
 				fingers[words[1]] = finger;
 				Input.TouchMove(finger.id, finger.at);
-				Engine.Frame();
+				Step();
 				break;
 			case "release":
 				if (fingers.Remove(words[1], out var lifted)) Input.TouchUp(lifted.id);
-				Engine.Frame();
+				Step();
 				break;
 			case "key":
 				Input.KeyPress(Enum.Parse<KeyCode>(words[1], true));
-				Engine.Frame();
-				Engine.Frame();
+				Step();
+				Step();
 				break;
 			case "wait":
-				for (int i = (int)Math.Round(float.Parse(words[1]) / 0.02f); i > 0 && !Engine.quit; i--) Engine.Frame();
+				for (int i = (int)Math.Round(float.Parse(words[1]) / 0.02f); i > 0 && !Engine.quit; i--) Step();
 				break;
 			case "show": Show(target); break;
 			case "list":
 				foreach (var go in UnityEngine.Object.FindObjectsOfType<Transform>()) Console.WriteLine(Path(go));
 				break;
 			case "quit": Engine.quit = true; break;
-			default: Console.WriteLine("commands: tap, press, move, release NAME; key KEY; wait SECONDS; show NAME; list; quit"); break;
+			default: Console.WriteLine("commands: tap, press, release NAME; move NAME DX DY; key KEY; wait SECONDS; show NAME; list; quit"); break;
 		}
+	}
+
+	/// <summary>One frame; while a download runs, frames keep to real time.</summary>
+	static void Step() {
+		Engine.Frame();
+		if (Engine.downloading) System.Threading.Thread.Sleep(20);
 	}
 
 	static string Path(Transform t) => t.parent == null ? t.name : Path(t.parent) + "/" + t.name;

@@ -23,6 +23,8 @@ namespace UnityEngine {
 		public static readonly string[] layers = new string[32];
 		/// <summary>Set by Application.Quit.</summary>
 		public static bool quit;
+		/// <summary>A coroutine waits on a download: the host lets real time pass meanwhile.</summary>
+		public static bool downloading => coroutines.Any(c => c.routine.Current is WWW w && !w.isDone);
 
 		internal class Invocation { public MonoBehaviour owner; public string method; public float due, rate; }
 		internal class Coroutine { public MonoBehaviour owner; public IEnumerator routine; }

@@ -82,7 +82,6 @@ namespace UnityEngine {
 			return v + t * q.w + Cross(u, t);
 		}
 		static Vector3 Cross(Vector3 a, Vector3 b) => new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
-		public override string ToString() => eulerAngles.ToString();
 	}
 
 	public struct Color {

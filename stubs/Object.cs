@@ -18,7 +18,6 @@ namespace UnityEngine {
 		public static implicit operator bool(Object o) => !Dead(o);
 		public override bool Equals(object o) => o is Object u ? this == u : o is null && Gone;
 		public override int GetHashCode() => base.GetHashCode();
-		public override string ToString() => name;
 
 		public static Object Instantiate(Object original) => Engine.Clone((GameObject)original);
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) {

@@ -97,8 +97,9 @@ namespace UnityEngine {
 			foreach (var pair in before)
 				if (!now.ContainsKey(pair.Key) && pair.Value.Item1 && pair.Value.Item2 && pair.Value.Item1.enabled && pair.Value.Item2.enabled) Tell(pair.Value, "OnTriggerExit");
 		}
-		/// <summary>Sent to both colliders' objects, and to each one's rigidbody object when that is a parent.</summary>
+		/// <summary>Sent to both colliders' objects, the trigger's first, and to each one's rigidbody object when that is a parent.</summary>
 		static void Tell((BoxCollider a, BoxCollider b) pair, string message) {
+			if (!pair.a.isTrigger) pair = (pair.b, pair.a);
 			foreach (var (self, other) in new[] { (pair.a, pair.b), (pair.b, pair.a) }) {
 				if (!self || !other) continue;
 				self.gameObject.SendMessage(message, other);

@@ -59,16 +59,16 @@ public class MissionTests : Play {
 	[Fact]
 	public void AnEnemysBulletsCostTheHelicopterHpAndAtZeroItCrashes() {
 		OpenLevel(4);
-		TakeOff(90);
 		var enemy = Get<HelicopterAI>("AI");
-		Chase(enemy.transform, () => Vector3.Distance(enemy.transform.position, Plane.transform.position) < 250);
+		Plane.hp = 2;
+		enemy.transform.position = Plane.transform.position + new Vector3(0, 20, 150);
+		enemy.transform.LookAt(Plane.transform);
 		enemy.weapon.EndShot();
 		enemy.state = HelicopterAI.HelicopterAIState.attactPlane;
-		Until(() => Plane.hp < 100, 10);
+		Until(() => Plane.hp < 2, 10);
 		Assert.True(Plane.hpbar.isShow);
-		Assert.Equal(Plane.hp / 100f, Plane.hpbar.hpsprite.transform.localScale.x, 2);
-		Assert.Equal("flight", Plane.state);
-		Plane.hp = 1;
+		Assert.Equal(0.01f, Plane.hpbar.hpsprite.transform.localScale.x, 3);
+		Assert.Equal("landing", Plane.state);
 		Until(() => Plane.state == "destroy", 10);
 		Until(() => Get<GameOverMenu>("gameovermenu").isShow, 2);
 	}

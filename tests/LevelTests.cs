@@ -65,6 +65,17 @@ public class LevelTests : Play {
 	}
 
 	[Fact]
+	public void FrontWheelsOnSomethingSolidInFlightAreACrash() {
+		OpenLevel(1);
+		TakeOff();
+		Do("wait 1");
+		Plane.transform.position = new Vector3(0, 40.5f, 228);
+		Do("wait 0.1");
+		Assert.False(Plane.hitBoxList[0].isdanger);
+		Assert.Equal("destroy", Plane.state);
+	}
+
+	[Fact]
 	public void FallingIntoTheWaterIsACrash() {
 		OpenLevel(1);
 		TakeOff();

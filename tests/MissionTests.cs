@@ -72,4 +72,23 @@ public class MissionTests : Play {
 		Until(() => Plane.state == "destroy", 10);
 		Until(() => Get<GameOverMenu>("gameovermenu").isShow, 2);
 	}
+
+	[Fact]
+	public void OnlyTheHelicoptersBodyCompletesARingAndResetRestoresTheTargets() {
+		OpenLevel(1);
+		TakeOff();
+		var ring = Target("ring1");
+		Assert.False(ring.isOver);
+		ring.isOver = true;
+		ring.transform.localScale = Vector3.zero;
+		ring.renderer.material.color = Color.red;
+		Mission.ResetMisson();
+		Assert.False(ring.isOver || ring.isNow);
+		Assert.Equal(Vector3.one, ring.transform.localScale);
+		Assert.Equal(Color.white, ring.renderer.material.color);
+		Assert.Equal("landing", Plane.state);
+		Do("wait 0.1");
+		Assert.True(ring.isNow);
+		Assert.Equal(new Color(1, 1, 0, 1), ring.renderer.material.color);
+	}
 }

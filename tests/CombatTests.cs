@@ -28,7 +28,7 @@ public class CombatTests : Play {
 	[Fact]
 	public void RocketsHomeOnTheEnemyInSightAndTheButtonHidesWhenSpent() {
 		OpenLevel(4);
-		TakeOff(90);
+		TakeOff(70);
 		Assert.Equal(Color.cyan, Get<tk2dSprite>("sight").color);
 		var enemy = Get<HelicopterAI>("AI");
 		Chase(enemy.transform, () => Get<InTarget>("InTarget").targets.Count > 0);

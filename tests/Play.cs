@@ -76,7 +76,7 @@ public abstract class Play : IDisposable {
 		Vector2 stick = new Vector2(0, 0);
 		for (float t = 0; t < 40 && !until(); t += 0.1f) {
 			var local = Plane.transform.InverseTransformPoint(target.position);
-			var want = new Vector2(Math.Clamp(local.x / 30, -1, 1) * 100, local.z > 150 ? 100 : 0);
+			var want = new Vector2(local.z < 0 ? Math.Sign(local.x) * 100 : Math.Clamp(local.x / 30, -1, 1) * 100, local.z > 150 ? 100 : 0);
 			Do($"move joystick {want.x - stick.x} {want.y - stick.y}", "wait 0.1");
 			stick = want;
 		}

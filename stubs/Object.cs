@@ -20,10 +20,7 @@ namespace UnityEngine {
 		public override int GetHashCode() => base.GetHashCode();
 
 		public static Object Instantiate(Object original) => Engine.Clone((GameObject)original);
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) {
-			var copy = Engine.Clone((GameObject)original, position, rotation);
-			return copy;
-		}
+		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Engine.Clone((GameObject)original, position, rotation);
 		/// <summary>Takes effect at the end of the frame.</summary>
 		public static void Destroy(Object obj) { if (obj) Engine.destroying.Add(obj); }
 		public static T[] FindObjectsOfType<T>() where T : Component {

@@ -209,6 +209,7 @@ public class HelicopterAI : MonoBehaviour {
 					if(state !=  HelicopterAIState.attactPlane)
 					{
 						state =HelicopterAIState.attactPlane;
+						pattactTime = attactTime;
 					}
                 }
             }

@@ -71,6 +71,15 @@ public class CombatTests : Play {
 		Assert.Equal(HelicopterAI.HelicopterAIState.attactPlane, enemy.state);
 		Until(() => enemy.state != HelicopterAI.HelicopterAIState.attactPlane, 1);
 		Assert.Contains(enemy.target.GetComponent<GameMissonTarget>(), Mission.houses);
+		enemy.state = HelicopterAI.HelicopterAIState.attactTarget;
+		Do("wait 0.1");
+		Assert.True(enemy.weapon.isShot);
+		enemy.gameObject.SendMessage("OnTriggerEnter", bullet);
+		Do("wait 0.3");
+		Assert.Equal(HelicopterAI.HelicopterAIState.attactPlane, enemy.state);
+		Assert.Same(Plane.transform, enemy.target);
+		Until(() => enemy.state != HelicopterAI.HelicopterAIState.attactPlane, 1);
+		Assert.Contains(enemy.target.GetComponent<GameMissonTarget>(), Mission.houses);
 		enemy.gameObject.SendMessage("OnTriggerEnter", new GameObject("rock").AddComponent<BoxCollider>());
 		Assert.Equal(HelicopterAI.HelicopterAIState.dead, enemy.state);
 		Assert.False(enemy.collider.enabled);

@@ -60,14 +60,14 @@ public class MissionTests : Play {
 	public void AnEnemysBulletsCostTheHelicopterHpAndAtZeroItCrashes() {
 		OpenLevel(4);
 		var enemy = Get<HelicopterAI>("AI");
-		Plane.hp = 2;
+		Plane.hp = 10;
 		enemy.transform.position = Plane.transform.position + new Vector3(0, 20, 150);
 		enemy.transform.LookAt(Plane.transform);
 		enemy.weapon.EndShot();
 		enemy.state = HelicopterAI.HelicopterAIState.attactPlane;
-		Until(() => Plane.hp < 2, 10);
+		Until(() => Plane.hp < 10, 10);
 		Assert.True(Plane.hpbar.isShow);
-		Assert.Equal(0.01f, Plane.hpbar.hpsprite.transform.localScale.x, 3);
+		Assert.Equal((float)Plane.hp / Plane.maxhp, Plane.hpbar.hpsprite.transform.localScale.x, 3);
 		Assert.Equal("landing", Plane.state);
 		Until(() => Plane.state == "destroy", 10);
 		Until(() => Get<GameOverMenu>("gameovermenu").isShow, 2);

@@ -32,6 +32,7 @@ static class Menus {
 			ending.tag = "MainCamera";
 			ending.Ortho();
 			var music = ending.Sound("ending", 120, loop: true);
+			ending.Add<GameData>();
 			ending.Add<EndingCtrl>(e => { e.backbutton = Button(ending, "back", -340, 200); e.music = music; });
 			var black = Go("blackbg", ending, 0, 0, 10);
 			black.Add<blackbgctrl>(b => b.mainbutton = Button(black, "main", 0, -60, 200, 60));

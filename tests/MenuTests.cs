@@ -157,7 +157,7 @@ public class MenuTests : Play {
 		Assert.Contains("OpenURL market://", log.ToString());
 		Do("tap main", "wait 0.1");
 		Assert.Equal("GameStart", Page.name);
-		GameData.isMusicOn = false;
+		PlayerPrefs.SetString("GameMusic", "False");
 		Player.Open("Ending");
 		Assert.False(Get<AudioSource>("Ending").isPlaying);
 		Do("tap back", "wait 0.1");

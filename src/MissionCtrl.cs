@@ -134,8 +134,8 @@ public class MissionCtrl : MonoBehaviour {
     }
     /// <summary>
     /// Restores the start time and rewinds to before the first target with missionOver true, so
-    /// Update reactivates from index 0. It also hides and drops the radar points and resets the
-    /// plane.
+    /// Update reactivates from index 0. It also destroys the radar points, makes the house points
+    /// again and resets the plane.
     /// </summary>
     public void ResetMisson()
     {
@@ -150,9 +150,15 @@ public class MissionCtrl : MonoBehaviour {
         //删除地图上雷达的点
         foreach (RaderPoint p in missionRadarPoint)
         {
-            p.gameObject.active = false;
+            Destroy(p.gameObject);
         }
         missionRadarPoint.Clear();
+        for (int i = 0; i < houses.Count; i++)
+        {
+            ActivateHousePoint();
+        }
+        nowMissionID = -1;
+        missionOver = true;
 
         GameObject.Find("GamePlane").GetComponent<plane>().Reset();
     }

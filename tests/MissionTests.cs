@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -90,5 +91,6 @@ public class MissionTests : Play {
 		Do("wait 0.1");
 		Assert.True(ring.isNow);
 		Assert.Equal(new Color(1, 1, 0, 1), ring.renderer.material.color);
+		Assert.Equal(new[] { "House", "House", "FlyPoint" }, Mission.missionRadarPoint.Cast<RaderPoint>().Where(b => b.gameObject.active).Select(b => b.type));
 	}
 }

@@ -90,9 +90,9 @@ public class Weapon : MonoBehaviour
 	{
 		
 		
-		Vector3 localPos = transform.InverseTransformPoint (target.position);
+		Vector3 localPos = target ? transform.InverseTransformPoint (target.position) : Vector3.zero;
 		// No volley while the target is behind the plane or more than 50 units to either side in
-		// local space.
+		// local space. Without a target the guns fire straight ahead.
 		if (localPos.z<0) {
 			
 			return;	

@@ -87,13 +87,13 @@ public class CombatTests : Play {
 	}
 
 	[Fact]
-	public void TheWeaponFiresOnlyAtATargetAheadWithin50Units() {
+	public void TheWeaponFiresOnlyAtATargetAheadWithin50UnitsOrStraightWithoutOne() {
 		OpenLevel(1);
 		var gun = Plane.gun;
 		var t = Plane.transform;
-		int Volley(Vector3 at) {
-			gun.target = new GameObject("target").transform;
-			gun.target.position = at;
+		int Volley(Vector3? at) {
+			gun.target = at.HasValue ? new GameObject("target").transform : null;
+			if (at.HasValue) gun.target.position = at.Value;
 			int before = Object.FindObjectsOfType<Bullet>().Length;
 			Do("press shot", "wait 0.05", "release shot");
 			return Object.FindObjectsOfType<Bullet>().Length - before;
@@ -101,5 +101,6 @@ public class CombatTests : Play {
 		Assert.Equal(0, Volley(t.position - t.forward * 100));
 		Assert.Equal(0, Volley(t.position + t.forward * 100 + t.right * 60));
 		Assert.Equal(2, Volley(t.position + t.forward * 100 + t.right * 40));
+		Assert.Equal(2, Volley(null));
 	}
 }

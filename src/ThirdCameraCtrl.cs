@@ -40,10 +40,10 @@ public class ThirdCameraCtrl : MonoBehaviour
 		isfrist = true;
 		GameObject.Find("PlaneArrow").renderer.enabled = true;
 		// Parenting to the look target carries the cockpit camera with the plane. The tween then
-		// slides it to firstCube over one second.
+		// slides it, in the look target's space, to firstCube over one second.
 		transform.parent = lookTarget.transform;
 		transform.localRotation = Quaternion.Euler(0,0,0);
-		iTween.MoveTo(gameObject,iTween.Hash("position",firstCube.transform.position,"time",1,"islocal",false,"looktarget",firstCube,"name","changefirst"));
+		iTween.MoveTo(gameObject,iTween.Hash("position",lookTarget.transform.InverseTransformPoint(firstCube.transform.position),"time",1,"islocal",true,"looktarget",firstCube,"name","changefirst"));
 	}
 	
 	public void ChangeThird()

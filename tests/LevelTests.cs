@@ -90,12 +90,12 @@ public class LevelTests : Play {
 	public void TheViewChangesToTheCockpitAndBack() {
 		OpenLevel(1);
 		TakeOff();
-		Do("tap view", "wait 1.1");
+		Do("press joystick", "move joystick 0 100", "wait 2", "tap view", "wait 1.1", "release joystick");
 		Assert.True(Get<ThirdCameraCtrl>("ThirdCamera").isfrist);
 		Assert.True(Get<Renderer>("PlaneArrow").enabled);
 		Assert.Equal(0, Get<Transform>("cabin2").localPosition.y, 1);
 		Assert.Same(Get<Transform>("lookTarget"), Get<Transform>("ThirdCamera").parent);
-		Assert.InRange(Vector3.Distance(Get<Transform>("firstCube").position, Get<Transform>("ThirdCamera").position), 0, 5);
+		Assert.InRange(Vector3.Distance(Get<Transform>("firstCube").position, Get<Transform>("ThirdCamera").position), 0, 0.1f);
 		var light = Get<Transform>("light").localPosition.x;
 		Do("wait 0.1");
 		Assert.NotEqual(light, Get<Transform>("light").localPosition.x);

@@ -52,6 +52,8 @@ public class FlyUICtrl : MonoBehaviour {
 	public void ShowSceneUI(Transform target , Transform targetui , Vector3 offset){
 		if(Camera.main.transform.InverseTransformPoint(target.position).z<0){
 			targetui.localScale = Vector3.zero;
+		}else{
+			targetui.localScale = Vector3.one;
 		}
 		
 		Vector3 cameraPos = camera.ScreenToWorldPoint(Camera.main.WorldToScreenPoint(target.position + offset));
@@ -208,7 +210,7 @@ public class FlyUICtrl : MonoBehaviour {
 			barState.x = 0;
 			barState.y = 0;
 			Vector3 temp = ctrlBar.gameObject.transform.position;
-			if(temp.y!=barZero){
+			if(temp.y!=barZero || temp.x!=barXZero){
 				if(temp.y>barZero)
 					temp.y -= Time.deltaTime *200;
 				if(temp.y<barZero)

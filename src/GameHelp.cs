@@ -123,6 +123,7 @@ public class GameHelp : MonoBehaviour {
 		if(Input.GetMouseButtonUp(0)){
 			
 			isTouch=false;
+			isMoving=false;
 			
 			delayTime=0.2f;
 			ActiveNeastPage();

@@ -20,7 +20,7 @@ public class InTarget : MonoBehaviour {
 			fly.uiCamera.sight.color=Color.cyan;
 			fly.uiCamera.sight.scale=new Vector3(1f	,1f,1f);
 		}
-		for(int i=0;i<targets.Count;i++)
+		for(int i=targets.Count-1;i>=0;i--)
 		{
 			if(targets[i].GetComponent<HelicopterAI>().hp<=0)
 			{

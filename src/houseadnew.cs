@@ -53,6 +53,10 @@ public class houseadnew : MonoBehaviour
 
 	private IEnumerator makeclick()
 	{
+		if (this.bannerurl == null)
+		{
+			yield break;
+		}
 		WWW www = new WWW(this.bannerurl + "&givelink=1");
 		yield return www;
 		Application.OpenURL(www.text);

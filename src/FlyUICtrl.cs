@@ -106,7 +106,7 @@ public class FlyUICtrl : MonoBehaviour {
 			rocketTxt.Commit();
 			if(!gamePlane.isUseGun)
 				BarCtrlDeal();
-			RaDarUpDate();
+			RadarUpdate();
 			TimeCtrl();
 		}
 	}
@@ -143,7 +143,7 @@ public class FlyUICtrl : MonoBehaviour {
 		}
 	}
 	
-	void RaDarUpDate(){
+	void RadarUpdate(){
 		Vector3 a = new Vector3(0,0,0);
 		a.z = gamePlane.gameObject.transform.eulerAngles.y;
 		ragder.gameObject.transform.rotation = Quaternion.Euler(a);

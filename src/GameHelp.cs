@@ -74,25 +74,25 @@ public class GameHelp : MonoBehaviour {
 
     }
 	
-	void ActiveNeastPage()
+	void ActiveNearestPage()
 	{
-		GameObject neastPage=null;
+		GameObject nearestPage=null;
 		int i=0;
 		foreach(GameObject one in pages){
 			if(i==0){
-				neastPage=one;
+				nearestPage=one;
 				current =0;
 			}
-			else if(Mathf.Abs(neastPage.transform.position.x)>Mathf.Abs(one.transform.position.x)){
-				neastPage=one;
+			else if(Mathf.Abs(nearestPage.transform.position.x)>Mathf.Abs(one.transform.position.x)){
+				nearestPage=one;
 				current=i;
 			}
 			i++;
 		}
-		if(neastPage!=null)
+		if(nearestPage!=null)
 		{
 			delayTime=0.5f;
-			iTween.MoveTo(page,iTween.Hash("time",1,"name","movepage","islocal",true,"x",-neastPage.transform.localPosition.x));
+			iTween.MoveTo(page,iTween.Hash("time",1,"name","movepage","islocal",true,"x",-nearestPage.transform.localPosition.x));
 		}
 	}
 	public bool isMoving;
@@ -126,7 +126,7 @@ public class GameHelp : MonoBehaviour {
 			isMoving=false;
 			
 			delayTime=0.2f;
-			ActiveNeastPage();
+			ActiveNearestPage();
 		}
 	}
 }

@@ -87,19 +87,19 @@ public class HelicopterAI : MonoBehaviour {
             }
             if (target)
             {
-                Vector3 sechelpoint = transform.InverseTransformPoint(target.position);
+                Vector3 localTarget = transform.InverseTransformPoint(target.position);
                 float range = Vector2.Distance(new Vector2(transform.position.x, transform.position.z), new Vector2(target.position.x, target.position.z));
                 if (range < 300)
                 {
                     state = HelicopterAIState.attactTarget;
                     zdir = 0;
                 }
-                if (sechelpoint.x > range * scale)
+                if (localTarget.x > range * scale)
                 {
                     angleDir = 1;
                 }
                 else
-                    if (sechelpoint.x < -range * scale)
+                    if (localTarget.x < -range * scale)
                     {
                         angleDir = -1;
                     }
@@ -126,14 +126,14 @@ public class HelicopterAI : MonoBehaviour {
             }
             if (target)
             {
-                Vector3 sechelpoint = transform.InverseTransformPoint(target.position);
+                Vector3 localTarget = transform.InverseTransformPoint(target.position);
                 float range = Vector2.Distance(new Vector2(transform.position.x, transform.position.z), new Vector2(target.position.x, target.position.z));
-                if (sechelpoint.x > range * scale)
+                if (localTarget.x > range * scale)
                 {
                     angleDir = 1;
                 }
                 else
-                    if (sechelpoint.x < -range * scale)
+                    if (localTarget.x < -range * scale)
                     {
                         angleDir = -1;
                     }
@@ -163,14 +163,14 @@ public class HelicopterAI : MonoBehaviour {
             if (target)
             {
                 pattactTime -= Time.deltaTime;
-                Vector3 sechelpoint = transform.InverseTransformPoint(target.position);
+                Vector3 localTarget = transform.InverseTransformPoint(target.position);
                 float range = Vector2.Distance(new Vector2(transform.position.x, transform.position.z), new Vector2(target.position.x, target.position.z));
-                if (sechelpoint.x > range * scale)
+                if (localTarget.x > range * scale)
                 {
                     angleDir = 1;
                 }
                 else
-                    if (sechelpoint.x < -range * scale)
+                    if (localTarget.x < -range * scale)
                     {
                         angleDir = -1;
                     }

@@ -13,11 +13,11 @@ public class LevelButton : MonoBehaviour {
     // Use this for initialization
     void Start()
     {
-		GameObject number=(GameObject)Instantiate(Resources.Load("levelnumber"));
-		number.transform.parent=transform;
-		number.transform.localPosition=new Vector3(0,0,-4);
-		number.GetComponent<EasyFontTextMesh>().Text=level.ToString();
-		theleveltxt=number.transform;
+		GameObject levelText=(GameObject)Instantiate(Resources.Load("levelnumber"));
+		levelText.transform.parent=transform;
+		levelText.transform.localPosition=new Vector3(0,0,-4);
+		levelText.GetComponent<EasyFontTextMesh>().Text=level.ToString();
+		theleveltxt=levelText.transform;
         if (PlayerPrefs.GetInt("level"+level,0)==1 && PlayerPrefs.GetInt("allstars") >= GameData.levelkstar[levelkId])
         {
             suo.gameObject.transform.localScale = new Vector3(0, 0, 0);

@@ -88,28 +88,28 @@ public class LevelSelectCtrl : MonoBehaviour {
     /// Picks the page whose world x is closest to 0 and tweens to it. On a tie the earlier page
     /// wins. With no pages no tween runs.
     /// </summary>
-    void ActiveNeastPage()
+    void ActiveNearestPage()
     {
-        GameObject maybe=null;
+        GameObject nearestPage=null;
         int i=0;
         foreach(GameObject obj in pages)
         {
             if (i == 0)
             { 
-                maybe = obj;
+                nearestPage = obj;
                 current = 0;
             }
-            else if (Mathf.Abs(maybe.transform.position.x) > Mathf.Abs(obj.transform.position.x))
+            else if (Mathf.Abs(nearestPage.transform.position.x) > Mathf.Abs(obj.transform.position.x))
             {
-                maybe = obj;
+                nearestPage = obj;
                 current = i;
             }
             i++;
         }
-        if (maybe != null)
+        if (nearestPage != null)
         {
             delayTime = 0.5f;
-            iTween.MoveTo(page, iTween.Hash("time", 1, "name", "movepage", "islocal", true, "x", -maybe.transform.localPosition.x));
+            iTween.MoveTo(page, iTween.Hash("time", 1, "name", "movepage", "islocal", true, "x", -nearestPage.transform.localPosition.x));
         }
         points.SetThePagePoint(current);
     }
@@ -157,7 +157,7 @@ public class LevelSelectCtrl : MonoBehaviour {
             isTouch = false;
             isMoving = false;
                 delayTime = 0.2f;
-                ActiveNeastPage();
+                ActiveNearestPage();
         }
     }
 }

@@ -27,15 +27,15 @@ public class SoundEffect : MonoBehaviour
     {
 		if(GameData.isSoundOn == false)
 				return;
-        GameObject gameObject = Instantiate(Resources.Load("sound/"+ps_sound)) as GameObject;
-        gameObject.audio.volume = volume;
-        gameObject.audio.pitch = pitch;
+        GameObject effect = Instantiate(Resources.Load("sound/"+ps_sound)) as GameObject;
+        effect.audio.volume = volume;
+        effect.audio.pitch = pitch;
     }
     public static void PlayEffect3D(string ps_sound,Vector3 sposition)
     {
 		if(GameData.isSoundOn == false)
 				return;
-        GameObject gameObject = Instantiate(Resources.Load("sound/" + ps_sound)) as GameObject;
-        gameObject.transform.position = sposition;
+        GameObject effect = Instantiate(Resources.Load("sound/" + ps_sound)) as GameObject;
+        effect.transform.position = sposition;
     }
 }

@@ -96,18 +96,18 @@ public class WinMenu : MonoBehaviour
         // The game and plane are stopped before grading.
         GameData.isStop = true;
         GameObject.Find("GamePlane").GetComponent<plane>().Stop();
-        MissionCtrl munctrl = GameObject.Find("a_Mission").GetComponent<MissionCtrl>();
+        MissionCtrl missionCtrl = GameObject.Find("a_Mission").GetComponent<MissionCtrl>();
         // Thresholds are checked from highest. Time at or above jin gives 3 stars, yin gives 2,
         // tong gives 1, and anything less gives 0.
-        if (munctrl.time >= munctrl.jin)
+        if (missionCtrl.time >= missionCtrl.jin)
         {
             winlevel = 3;
         }
-        else if (munctrl.time >= munctrl.yin)
+        else if (missionCtrl.time >= missionCtrl.yin)
         {
             winlevel = 2;
         }
-        else if (munctrl.time >= munctrl.tong)
+        else if (missionCtrl.time >= missionCtrl.tong)
         {
             winlevel = 1;
         }

@@ -3,7 +3,7 @@ using UnityEngine;
 public class airscrew : MonoBehaviour
 {
 	plane airplane;
-	float maxSpeed;
+	float inverseMaxSpeed;
 	Rigidbody planeRigibody;
 	// Use this for initialization
 	void Start ()
@@ -12,12 +12,12 @@ public class airscrew : MonoBehaviour
 		planeRigibody = airplane.rigidbody;
 		// Stores the reciprocal, so spin reaches 3000°/s at flySpeedMax and scales down
 		// proportionally.
-		maxSpeed = 1/airplane.flySpeedMax;
+		inverseMaxSpeed = 1/airplane.flySpeedMax;
 	}
 	
 	// Update is called once per frame
 	void Update ()
 	{
-		transform.Rotate(0,0,airplane.flySpeed * maxSpeed*3000*Time.deltaTime);
+		transform.Rotate(0,0,airplane.flySpeed * inverseMaxSpeed*3000*Time.deltaTime);
 	}
 	}

@@ -5,10 +5,10 @@ public class moregames : MonoBehaviour
 {
 	private void Start()
 	{
-		this.button.ButtonPressedEvent += this.moregamesg;
+		this.button.ButtonPressedEvent += this.OnMoreGames;
 	}
 
-	private void moregamesg(tk2dButton evt)
+	private void OnMoreGames(tk2dButton evt)
 	{
 		GoogleAnalytics.Client.CreateHit(GoogleAnalyticsHitType.EVENT);
 		GoogleAnalytics.Client.AppendData("More Games", UnityEngine.Random.Range(0, 10).ToString());

@@ -119,9 +119,9 @@ public partial class plane : MonoBehaviour {
     void Awake()
     {
 
-		wiyi = GameObject.Find("commanche_propeller_small").transform;
+		tailRotor = GameObject.Find("commanche_propeller_small").transform;
         Instantiate(Resources.Load("land"), new Vector3(transform.position.x, 43f, transform.position.z), Quaternion.Euler(0, transform.eulerAngles.y, 0));
-        wiyi.localEulerAngles = Vector3.zero;
+        tailRotor.localEulerAngles = Vector3.zero;
         dust =(GameObject)Instantiate(Resources.Load("Dust Storm"), new Vector3(transform.position.x, 44f, transform.position.z), Quaternion.Euler(0, transform.eulerAngles.y, 0));
 		dust.transform.FindChild("Dust Storm").GetComponent<ParticleEmitter>().emit =false;
 
@@ -371,7 +371,7 @@ public partial class plane : MonoBehaviour {
             flySound.Play();
         }
     }
-	private Transform wiyi;
+	private Transform tailRotor;
     GameObject dust;
 
     void Update()
@@ -430,7 +430,7 @@ public partial class plane : MonoBehaviour {
         if (state == "flight")
         {
 
-            wiyi.Rotate(-500*Time.deltaTime,0,0);
+            tailRotor.Rotate(-500*Time.deltaTime,0,0);
             
             if (startFlyTime > 0)
             {
@@ -638,7 +638,7 @@ public partial class plane : MonoBehaviour {
             }
             if (uiCamera.barState.y > 0)
             {
-                wiyi.Rotate(-500 * Time.deltaTime, 0, 0);
+                tailRotor.Rotate(-500 * Time.deltaTime, 0, 0);
                 dust.transform.FindChild("Dust Storm").GetComponent<ParticleEmitter>().emit = true;
             }
 

@@ -19,14 +19,14 @@ public class GameData : MonoBehaviour {
 	}
 	public static void LoadData(){
 		PlayerPrefs.SetInt("level"+1,1);
-		string temp = PlayerPrefs.GetString("GameMusic","True");
-		string temp1 = PlayerPrefs.GetString("GameSound","True");
-		if(temp=="True"){
+		string music = PlayerPrefs.GetString("GameMusic","True");
+		string sound = PlayerPrefs.GetString("GameSound","True");
+		if(music=="True"){
 			isMusicOn = true;
 		}else{
 			isMusicOn = false;
 		}
-		if(temp1=="True"){
+		if(sound=="True"){
 			isSoundOn = true;
 		}else{
 			isSoundOn = false;

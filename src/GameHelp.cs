@@ -113,8 +113,8 @@ public class GameHelp : MonoBehaviour {
 		if(isTouch)
 		{
 			
-			float one=-oldx+camre.ScreenToWorldPoint(Input.mousePosition).x;
-			if(Mathf.Abs(one)>10){
+			float lengthx=-oldx+camre.ScreenToWorldPoint(Input.mousePosition).x;
+			if(Mathf.Abs(lengthx)>10){
 				isMoving=true;
 			}
 			if(isMoving)

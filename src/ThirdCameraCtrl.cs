@@ -53,10 +53,10 @@ public class ThirdCameraCtrl : MonoBehaviour
 		isfrist = false;
 		// The cockpit tween is stopped first so it cannot keep moving the camera after the switch.
 		iTween.Stop(gameObject);
-		Vector3 tv = followCube.transform.position;
+		Vector3 position = followCube.transform.position;
 		// Starts 20 units above the follow point, and FixedUpdate then lerps it in.
-		tv.y += 20;
-		transform.position = tv;
+		position.y += 20;
+		transform.position = position;
 	}
 	
 	void FixedUpdate()

@@ -54,14 +54,14 @@ public class Weapon : MonoBehaviour
 		// target, if any.
 		if (intarget) {
 			
-			int num = Random.Range (0, gunList.Length);
-			GameObject tg = (GameObject)Instantiate (rocket, gunList [num].position, gunList [num].rotation);
+			int gunIndex = Random.Range (0, gunList.Length);
+			GameObject rocketObject = (GameObject)Instantiate (rocket, gunList [gunIndex].position, gunList [gunIndex].rotation);
 			
 			
-			GameObject tgee = (GameObject)Instantiate (shotEffect, gunList [num].position, gunList [num].rotation);
+			GameObject tgee = (GameObject)Instantiate (shotEffect, gunList [gunIndex].position, gunList [gunIndex].rotation);
 			if (intarget.targets.Count > 0) {
 				
-				tg.GetComponent<Rocket>().target =intarget.targets [0].transform;	
+				rocketObject.GetComponent<Rocket>().target =intarget.targets [0].transform;	
 			}
 			
 		}
@@ -105,17 +105,17 @@ public class Weapon : MonoBehaviour
 		for(int i =0 ;i<gunList.Length;i++)
 		{
 			
-			Vector3 qpos = gunList [i].position;
+			Vector3 spawnPos = gunList [i].position;
 			// Each bullet spawns up to 2 units off its muzzle on every axis to give spread.
-			qpos += new Vector3(Random.Range(-2.0f,2.0f),Random.Range(-2.0f,2.0f),Random.Range(-2.0f,2.0f));
-			GameObject tg = (GameObject)Instantiate (bullet, qpos, gunList [i].rotation);
+			spawnPos += new Vector3(Random.Range(-2.0f,2.0f),Random.Range(-2.0f,2.0f),Random.Range(-2.0f,2.0f));
+			GameObject bulletObject = (GameObject)Instantiate (bullet, spawnPos, gunList [i].rotation);
 			
 			
-			GameObject tge = (GameObject)Instantiate (fireEffect, qpos, gunList [i].rotation);
+			GameObject effect = (GameObject)Instantiate (fireEffect, spawnPos, gunList [i].rotation);
 			if (target) {
-				tg.transform.LookAt(target);
+				bulletObject.transform.LookAt(target);
 			}
-			tge.transform.parent = transform;
+			effect.transform.parent = transform;
 		
 		}
 		

@@ -14,22 +14,22 @@ public class lightCtrl : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-		Vector3 tv = transform.localPosition;
-        float tf = Time.deltaTime*(Speed * GameObject.Find("GamePlane").GetComponent<plane>().flySpeed);
+		Vector3 position = transform.localPosition;
+        float step = Time.deltaTime*(Speed * GameObject.Find("GamePlane").GetComponent<plane>().flySpeed);
         // Caps each frame's step at 2000 units.
-        if(tf>2000)
+        if(step>2000)
         {
 
-            tf = 2000;
+            step = 2000;
         }
-        tv.x += tf;
+        position.x += step;
         // Past end the light wraps back to start. Outside cockpit view it is held at start.
-        if (tv.x > end)
-            tv.x = start;
+        if (position.x > end)
+            position.x = start;
         if(!GameObject.Find("GamePlane").GetComponent<plane>().ThirdCamera.GetComponent<ThirdCameraCtrl>().isfrist)
         {
-            tv.x = start;
+            position.x = start;
         }
-        transform.localPosition = tv;
+        transform.localPosition = position;
     }
 }

@@ -134,9 +134,9 @@ public partial class plane : MonoBehaviour {
         joy.gameObject.transform.parent = gameObject.transform.parent;
         joy.gameObject.transform.position = new Vector3(0.1f, 0.1f, 0);
 
-        GameObject fuic = (GameObject)Instantiate(Resources.Load("GamePrafeb/a_FlyUICamera"), new Vector3(0, -1000, 0), Quaternion.Euler(new Vector3(0, 0, 0)));
-        fuic.name = "a_FlyUICamera";
-        uiCamera = fuic.GetComponent<FlyUICtrl>();
+        GameObject flyUICamera = (GameObject)Instantiate(Resources.Load("GamePrafeb/a_FlyUICamera"), new Vector3(0, -1000, 0), Quaternion.Euler(new Vector3(0, 0, 0)));
+        flyUICamera.name = "a_FlyUICamera";
+        uiCamera = flyUICamera.GetComponent<FlyUICtrl>();
         uiCamera.istest = false;
         GameData.isStop = false;
 		GameMissonTarget.pitch = 1;
@@ -469,9 +469,9 @@ public partial class plane : MonoBehaviour {
 
             rigidbody.velocity = transform.forward * flyYangleSpeed;
 
-            Vector3 vv = rigidbody.velocity;
-            vv.y = fallSpeed;
-            rigidbody.velocity = vv;
+            Vector3 velocity = rigidbody.velocity;
+            velocity.y = fallSpeed;
+            rigidbody.velocity = velocity;
 
 
             CtrlDeal();
@@ -480,10 +480,10 @@ public partial class plane : MonoBehaviour {
             IsHitSomeThing(out ishit, out position);
             if (ishit)
             {
-                GameObject fe = (GameObject)Instantiate(fireEffect);
-                fe.name = "frieingEffect";
-                fe.transform.position = position;
-                fe.transform.parent = transform;
+                GameObject fire = (GameObject)Instantiate(fireEffect);
+                fire.name = "frieingEffect";
+                fire.transform.position = position;
+                fire.transform.parent = transform;
                 state = "destroying";
                 if (ThirdCamera.GetComponent<ThirdCameraCtrl>().isfrist)
                 {
@@ -656,10 +656,10 @@ public partial class plane : MonoBehaviour {
             IsHitSomeThing(out ishit, out position);
             if (ishit)
             {
-                GameObject fe = (GameObject)Instantiate(fireEffect);
-                fe.name = "frieingEffect";
-                fe.transform.position = position;
-                fe.transform.parent = transform;
+                GameObject fire = (GameObject)Instantiate(fireEffect);
+                fire.name = "frieingEffect";
+                fire.transform.position = position;
+                fire.transform.parent = transform;
                 state = "destroying";
                 if (ThirdCamera.GetComponent<ThirdCameraCtrl>().isfrist)
                 {
@@ -686,11 +686,11 @@ public partial class plane : MonoBehaviour {
         {
             if (state == "flight" && startFlyTime <= 0)
             {
-                GameObject fe = (GameObject)Instantiate(fireEffect);
-                fe.name = "frieingEffect";
+                GameObject fire = (GameObject)Instantiate(fireEffect);
+                fire.name = "frieingEffect";
 
-                fe.transform.parent = transform;
-                fe.transform.localPosition = new Vector3(0f, 0, 0f);
+                fire.transform.parent = transform;
+                fire.transform.localPosition = new Vector3(0f, 0, 0f);
                 state = "destroying";
                 if (ThirdCamera.GetComponent<ThirdCameraCtrl>().isfrist)
                 {
@@ -713,7 +713,7 @@ public partial class plane : MonoBehaviour {
 
         if (transform.position.y < water.transform.position.y && state != "destroy")
         {
-            GameObject we = (GameObject)Instantiate(waterEffect);
+            GameObject splash = (GameObject)Instantiate(waterEffect);
             state = "destroy";
             SoundEffect.PlayEffect("ps_Water", 1.0f, 1.0f);
             if (ThirdCamera.GetComponent<ThirdCameraCtrl>().isfrist)
@@ -723,7 +723,7 @@ public partial class plane : MonoBehaviour {
             ThirdCamera.gameObject.transform.parent = transform.parent;
             flySound.Stop();
 
-            we.transform.position = new Vector3(transform.position.x, water.transform.position.y, transform.position.z);
+            splash.transform.position = new Vector3(transform.position.x, water.transform.position.y, transform.position.z);
         }
 
 
@@ -754,9 +754,9 @@ public partial class plane : MonoBehaviour {
 		// A locked FirePoint gets a dan, sent to it; FlyOver marks it over on arrival.
 		if (firecube.haveTarget)
 		{
-			GameObject d = (GameObject)Instantiate(dan, transform.position, transform.rotation);
-			d.GetComponent<Dan>().target = firecube.target;
-			iTween.MoveTo(d, iTween.Hash("position", firecube.target.transform.position, "time", 1, "oncomplete", "FlyOver"));
+			GameObject danObject = (GameObject)Instantiate(dan, transform.position, transform.rotation);
+			danObject.GetComponent<Dan>().target = firecube.target;
+			iTween.MoveTo(danObject, iTween.Hash("position", firecube.target.transform.position, "time", 1, "oncomplete", "FlyOver"));
 		}
 	}
 	public void EndShot()

@@ -144,9 +144,7 @@ public class FlyUICtrl : MonoBehaviour {
 	}
 	
 	void RadarUpdate(){
-		Vector3 a = new Vector3(0,0,0);
-		a.z = gamePlane.gameObject.transform.eulerAngles.y;
-		ragder.gameObject.transform.rotation = Quaternion.Euler(a);
+		ragder.gameObject.transform.rotation = Quaternion.Euler(0,0,gamePlane.gameObject.transform.eulerAngles.y);
 
 		if(Input.GetKeyDown(KeyCode.A)){
 			ChangeView();

@@ -119,7 +119,7 @@ public class LevelSelectCtrl : MonoBehaviour {
         { 
             isTouch = true;
             oldPosition = page.transform.position;
-            oldx = camre.ScreenToWorldPoint(Input.mousePosition).x; ;
+            oldx = camre.ScreenToWorldPoint(Input.mousePosition).x;
             iTween.StopByName(page, "movepage");
         }
         if (isTouch)

@@ -58,7 +58,7 @@ public class Weapon : MonoBehaviour
 			GameObject rocketObject = (GameObject)Instantiate (rocket, gunList [gunIndex].position, gunList [gunIndex].rotation);
 			
 			
-			GameObject tgee = (GameObject)Instantiate (shotEffect, gunList [gunIndex].position, gunList [gunIndex].rotation);
+			Instantiate (shotEffect, gunList [gunIndex].position, gunList [gunIndex].rotation);
 			if (intarget.targets.Count > 0) {
 				
 				rocketObject.GetComponent<Rocket>().target =intarget.targets [0].transform;	

@@ -23,32 +23,25 @@ public class houseadnew : MonoBehaviour
 		print(" loadhttp://mads.welbevel.example/md.request.php?s=" + this.bannerid + "&o=YOUR_DEVICE_ID&" + "rt=android_app" + "&u=Mozilla&o2=null&t=0" + "&connection_type=null" + "&listads=&c.mraid=1&sdk=banner" + "&u_wv=MozillaAndroid");
 		WWW www = new WWW("http://mads.welbevel.example/md.request.php?s=" + this.bannerid + "&o=YOUR_DEVICE_ID&" + "rt=android_app" + "&u=Mozilla&o2=null&t=0" + "&connection_type=null" + "&listads=&c.mraid=1&sdk=banner" + "&u_wv=MozillaAndroid");
 		yield return www;
-		string[] split = new string[]
-		{
-			"-vg-"
-		};
-		string[] arr = www.text.Split(split, StringSplitOptions.None);
+		string[] arr = www.text.Split(new string[] { "-vg-" }, StringSplitOptions.None);
 		if (arr.Length < 3)
 		{
 			yield break;
 		}
-		this.bannerurl = arr[1].ToString();
-		www = new WWW(arr[2].ToString());
+		this.bannerurl = arr[1];
+		www = new WWW(arr[2]);
 		this.bannerimg = new Texture2D(300, 250, TextureFormat.RGB24, false);
 		yield return www;
 		www.LoadImageIntoTexture(this.bannerimg);
 		print("start " + Screen.width);
-		float ratioscale = 1f;
-		this.newObjectWidth = (float)this.bwidth;
-		this.newObjectHeight = (float)this.bheight;
-		Vector3 scale = new Vector3((float)(Screen.width / 800), (float)(Screen.height / 600), 1f);
+		this.newObjectWidth = this.bwidth;
+		this.newObjectHeight = this.bheight;
 		this.loadedinfo = true;
 		print("loadbanner");
 		base.gameObject.AddComponent(typeof(UITexture));
 		this.tempmat.mainTexture = this.bannerimg;
 		base.gameObject.GetComponent<UITexture>().material = this.tempmat;
 		base.gameObject.GetComponent<UITexture>().shader = null;
-		yield break;
 	}
 
 	private IEnumerator makeclick()
@@ -60,7 +53,6 @@ public class houseadnew : MonoBehaviour
 		WWW www = new WWW(this.bannerurl + "&givelink=1");
 		yield return www;
 		Application.OpenURL(www.text);
-		yield break;
 	}
 
 	private void OnDestroy()

@@ -493,8 +493,6 @@ public partial class plane : MonoBehaviour {
                 ChangeHitBoxToCollider();
 
             }
-            Vector3 rot = body.transform.localRotation.eulerAngles;
-            Vector3 newangle = new Vector3(0, 0, 0);
             if (!isUseGun)
             {
 
